@@ -19,6 +19,7 @@ using Microsoft.Win32.TaskScheduler;
 using LansaTra.AccpacAPI;
 using LansaTra.Helpers;
 using static LansaTra.Helpers.License;
+using License = LansaTra.Helpers.License;
 
 namespace ElvoRa
 {
@@ -394,6 +395,32 @@ namespace ElvoRa
                 }
                 view?.Close();
             }
+        }
+
+        private AccpacView GLOpenRevaluation(Database company)
+        {
+            return OpenRevaluation("GLREVAL", company);
+        }
+
+        private AccpacView AROpenRevaluation(Database company)
+        {
+            return OpenRevaluation("ARREVAL", company);
+        }
+
+        private AccpacView APOpenRevaluation(Database company)
+        {
+            return OpenRevaluation("APREVAL", company);
+        }
+
+        /// <summary>
+        /// Opens the revaluation view on the signed-on company with the company's revaluation
+        /// code in field 1, ready for Process.
+        /// </summary>
+        private AccpacView OpenRevaluation(string viewId, Database company)
+        {
+            AccpacView view = _accpacLink.Session.OpenDBLink().OpenView(viewId);
+            view.Fields[1].Value = company.RevaluationCode;
+            return view;
         }
 
         private void ElvoRa()
@@ -1425,7 +1452,7 @@ namespace ElvoRa
             // The counters are reset even when an existing log is reused.
             if (_log == null || bNew)
             {
-                _log = new Logging { LogFilePath = LogFolder, TextBox = txtLog, Level = _settings.Loglevel };
+                _log = new Logging { LogFilePath = LogFolder, TextBox = txtLog, Level = _settings.Loglevel, Delay = _settings.Delay, MaximumDelay = _settings.MaximumDelay };
             }
             _iWarnings = 0;
             _iErrors = 0;
@@ -1990,7 +2017,7 @@ namespace ElvoRa
             }
             if (string.IsNullOrEmpty(txtTaskName.Text))
             {
-                Logging.DisplayError("In order to create a Scheduled Task the '" + txtTaskName.Text + "' cannot be blank.");
+                Logging.DisplayError("In order to create a Scheduled Task the '" + lblTaskName.Text + "' cannot be blank.");
                 return;
             }
 

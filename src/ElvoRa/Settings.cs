@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
 using Chilkat;
+using LansaTra.Helpers;
 
 using Logging = ElvoRa.Logging;
 
@@ -938,6 +939,29 @@ namespace ElvoRa
 		#endregion
 
 	}// EmailSettings
+
+	#endregion
+
+	#region Accpac class
+
+    [Obfuscation(Exclude = true, ApplyToMembers = true)]
+    [XmlRoot(ElementName = "ACCPAC")]
+    public class AccpacSettings
+	{
+		[XmlElement("USERID")]
+		public string Userid { get; set; } = string.Empty;
+
+		// Kept encrypted, as EmailSettings keeps its own password.
+		[XmlElement("PASSWORD")]
+		public byte[] Password { get; set; }
+
+		[XmlIgnore]
+		public string ClearPassword
+		{
+			get { return (this.Password == null ? string.Empty : TripleDES.Decrypt(this.Password)); }
+			set { this.Password = TripleDES.Encrypt(value); }
+		}// ClearPassword
+	}// AccpacSettings
 
 	#endregion
 

@@ -130,7 +130,7 @@ namespace LansaTra.Helpers
                 return sCheckSum.Equals(sUnluckingCode);
             }
 
-            public bool Expired(int iDays)
+            public bool Expired(int iDays = 0)
             {
                 if (iDays <= 0)
                 {
