@@ -1,0 +1,154 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using LansaTra.Helpers;
+using Xunit;
+
+namespace ElvoRa.Tests
+{
+    public class ProgramTests
+    {
+        [Fact]
+        public void Start_ShowsTheFourTabsFilledFromTheSettingsFile()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY")))
+                {
+                    Assert.Equal(new[] { "Settings", "Companies", "Email Notification", "Log" }, Ui.Control<TabControl>(form, "TabConfig").TabPages.Cast<TabPage>().Select(t => t.Text));
+                    Assert.Equal("Nightly", Ui.Control<TextBox>(form, "txtTaskName").Text);
+                    Assert.Equal("ADMIN", Ui.Control<TextBox>(form, "txtPassword").Text);
+                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    Assert.Equal("SAMINC", grid.Rows[0].Cells[0].Value);
+                    Assert.Equal("General Ledger", grid.Rows[0].Cells[2].FormattedValue);
+                    Assert.Equal("smtp.yourcompany.com", Ui.Control<TextBox>(form, "txtSmtpServer").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void Start_StopsAtTheChilkatUnlockCheck_WhenRunUnattended()
+        {
+            string settings = Path.Combine(Ui.Folder, "unattended.xml");
+            File.WriteAllText(settings, "<SETTINGS />");
+            using (Process process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Ui.Bin, "ElvoRa.exe")}\" \"{settings}\"") { UseShellExecute = false }))
+            {
+                Assert.True(process.WaitForExit(60000));
+                Assert.Equal((int)Logging.ExitCodes.Fail, process.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void License_RefusesAWrongKeyAndCancelEndsStartUp()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm())
+                using (Dialogs dialogs = new Dialogs(
+                    license =>
+                    {
+                        Ui.Get<TextBox>(license, "txtActivationCode").Text = "100062-000001-20991231-00000000000000000000000000000000";
+                        Ui.Get<Button>(license, "btnOK").PerformClick();
+                    },
+                    Dialogs.Answer(DialogResult.OK),
+                    license => Ui.Get<Button>(license, "btnCancel").PerformClick()))
+                {
+                    Assert.False((bool)Ui.Call(form, "ValidateLicense"));
+                    Assert.Equal(string.Format(License.MSG_INVALID_LICENSE_KEY, "ElvoRa"), dialogs.Shown[1]);
+                    Assert.Equal(3, dialogs.Shown.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void License_ExpiredIsAsOfToday()
+        {
+            License.LicenseData license = new License.LicenseData("100062") { LicenseKey = "100062-000001-" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd") + "-00000000000000000000000000000000" };
+            Assert.True(license.Expired());
+            license.LicenseKey = "100062-000001-" + DateTime.Today.ToString("yyyyMMdd") + "-00000000000000000000000000000000";
+            Assert.False(license.Expired());
+        }
+
+        [Fact]
+        public void SettingsFile_SavesOpensAndAsksToSaveChangesOnClose()
+        {
+            Ui.Run(() =>
+            {
+                string file = Path.Combine(Ui.Folder, "saved.xml");
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC AP MONTH")))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Accept, Dialogs.Accept, Dialogs.Answer(DialogResult.Cancel)))
+                {
+                    Ui.Control<TextBox>(form, "txtSettingsFile").Text = file;
+                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Saved task";
+                    Ui.Click(form, "btnSave_Click");
+                    Assert.Contains("<JOBNAME>Saved task</JOBNAME>", File.ReadAllText(file));
+
+                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
+                    Ui.Click(form, "btnSettingsFile_Click");
+                    Assert.Equal("Saved task", Ui.Control<TextBox>(form, "txtTaskName").Text);
+                    Assert.Equal("Accounts Payable", Ui.Control<DataGridView>(form, "dgCompanies").Rows[0].Cells[2].FormattedValue);
+
+                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
+                    FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                    Ui.Call(form, "Form1_FormClosing", form, closing);
+                    Assert.True(closing.Cancel);
+                    Assert.Equal(string.Format(Properties.Resources.MSG_SAVE_XML, file), dialogs.Shown.Last());
+                }
+            });
+        }
+
+        [Fact]
+        public void Menus_AboutShowsProductBuildAndCopyright_AndTheUserGuideIsBesideTheProgram()
+        {
+            Ui.Run(() =>
+            {
+                string about = null;
+                using (Form1 form = Ui.NewForm())
+                using (new Dialogs(box => { about = box.Controls["lblInfo"].Text; box.Close(); }))
+                {
+                    Ui.Click(form, "AboutToolStripMenuItem_Click");
+                }
+                Assert.StartsWith("ElvoRa\n" + AboutBox.BuildNumber + "\nCopyright © LansaTra Software Inc.", about);
+                Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), AboutBox.BuildNumber);
+            });
+            Assert.True(File.Exists(Path.Combine(Ui.Bin, Properties.Settings.Default.PathUserGuide)));
+        }
+
+        [Fact]
+        public void CheckForUpdates_SaysWhetherANewerBuildIsPublished()
+        {
+            using (HttpListener server = new HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:18361/");
+                server.Start();
+                Thread serve = new Thread(() =>
+                {
+                    foreach (string published in new[] { "2099-01-01", Helper.BuildDate.ToString("yyyy-MM-dd") })
+                    {
+                        HttpListenerContext context = server.GetContext();
+                        byte[] body = System.Text.Encoding.ASCII.GetBytes(published + "\n");
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                });
+                serve.Start();
+                Assert.StartsWith("A newer build of ElvoRa, of 2099-01-01, is available.", Status());
+                Assert.StartsWith("ElvoRa is up to date", Status());
+                serve.Join();
+            }
+            Assert.StartsWith("Cannot read the newest published build from http://127.0.0.1:18361/latest.txt.", Status());
+        }
+
+        private static string Status()
+        {
+            using (CheckForUpdates view = new CheckForUpdates(Helper.BuildDate))
+            {
+                return view.Controls["lblStatus"].Text;
+            }
+        }
+    }
+}
