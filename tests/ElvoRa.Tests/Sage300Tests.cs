@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ElvoRa.Tests
+{
+    public class Sage300Tests
+    {
+        [Fact]
+        public void SignOnTest_AnswersSuccessWrongPasswordAndUnknownUser()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings()))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK)))
+                {
+                    Ui.Click(form, "btnSignOnTest_Click");
+                    Ui.Control<TextBox>(form, "txtPassword").Text = "wrong";
+                    Ui.Click(form, "btnSignOnTest_Click");
+                    Ui.Control<TextBox>(form, "txtUserID").Text = "NOBODY";
+                    Ui.Click(form, "btnSignOnTest_Click");
+                    Assert.Equal(new[] { "Test Sage 300 Sign-on succeeded.", "The password for user ADMIN is not valid.", "NOBODY does not exist." }, dialogs.Shown);
+                }
+            });
+        }
+
+        [Fact]
+        public void CompaniesSignOnTest_FillsNamesOfGoodRowsAndLogsBadOnes()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "NOSUCH AP SPOT", "SAMLTD AR MONTH")))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                {
+                    Ui.Click(form, "btnSourceSignonTest_Click");
+                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    Assert.Equal("Sample Company Inc.", grid.Rows[0].Cells[1].Value);
+                    Assert.Contains("Failed: Company NOSUCH does not exist.", Ui.Log(form));
+                    Assert.Contains("Failed: Accounts Receivable is not active for SAMLTD.", Ui.Log(form));
+                    Assert.Equal("Test Sign-on failed. See the Log tab for details.", dialogs.Shown.Single());
+                }
+            });
+        }
+
+        [Fact]
+        public void CompaniesHeaderCheckBox_UnchecksEveryRow()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD GL MONTH")))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                {
+                    CheckBox header = Ui.Control<CheckBox>(form, "chkAllDBs");
+                    Assert.True(header.Checked);
+                    header.Checked = false;
+                    Ui.Call(form, "chkAllDBs_MouseClick", header, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Assert.Equal(0, (int)header.Tag);
+                    Ui.Click(form, "btnSourceSignonTest_Click");
+                    Assert.Equal("There are no Companies enabled to Test Sign-on.", dialogs.Shown.Single());
+                }
+            });
+        }
+
+        [Fact]
+        public void Revalue_LogsEachCompanyAttachesGoodLogsAndTotalsErrors()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD AP NOSUCH", "SAMLTD AR MONTH")))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
+                {
+                    Ui.Click(form, "btnProcess_Click");
+                    string log = Ui.Log(form);
+                    Assert.Contains("Revaluing General Ledger for SAMINC started.", log);
+                    Assert.Contains("Failed: Revaluation code NOSUCH does not exist in AP for company SAMLTD.", log);
+                    Assert.Contains("Failed: Accounts Receivable is not active for SAMLTD.", log);
+                    Assert.Contains("There were 1 error(s) detected revaluing companies.", log);
+                    List<string> attachments = Ui.Get<List<string>>(form, "_attachments");
+                    Assert.Contains("Revaluation code: DAILY", File.ReadAllText(attachments.Single()));
+                    Assert.StartsWith("There were errors reported.", dialogs.Shown.Last());
+                    Assert.Contains(Directory.GetFiles(Path.Combine(Ui.Folder, "Logs")), f => File.ReadAllText(f).Contains("There were 1 error(s) detected revaluing companies."));
+                }
+            });
+        }
+
+        [Fact]
+        public void Cancel_StopsTheRunBetweenCompanies()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD GL MONTH")))
+                using (new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
+                {
+                    TextBox txtLog = Ui.Control<TextBox>(form, "txtLog");
+                    txtLog.TextChanged += (sender, e) =>
+                    {
+                        if (txtLog.Text.Contains("for SAMINC completed.")) Ui.Click(form, "btnCancel_Click");
+                    };
+                    Ui.Click(form, "btnProcess_Click");
+                    Assert.DoesNotContain("SAMLTD started", txtLog.Text);
+                    Assert.Contains("was canceled by the user.", txtLog.Text);
+                }
+            });
+        }
+    }
+}
