@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
@@ -40,7 +41,7 @@ namespace Chilkat
         public string From { get; set; }
         public string Subject { get; set; }
         public string Body { get; set; }
-        public string ToAddresses => string.Join(", ", To);
+        public string ToAddresses => string.Join(", ", To.Select(a => a.Address));
 
         public bool AddTo(string friendlyName, string emailAddress)
         {
@@ -88,7 +89,7 @@ namespace Chilkat
                 using (SmtpClient client = new SmtpClient(SmtpHost, SmtpPort) { EnableSsl = StartTLS || SmtpSsl, Timeout = 30000 })
                 {
                     email.To.ForEach(message.To.Add);
-                    email.Attachments.ForEach(a => message.Attachments.Add(new Attachment(a)));
+                    email.Attachments.ForEach(a => message.Attachments.Add(new Attachment(new MemoryStream(File.ReadAllBytes(a)), Path.GetFileName(a))));
                     if (!string.IsNullOrEmpty(SmtpUsername)) client.Credentials = new NetworkCredential(SmtpUsername, SmtpPassword);
                     client.Send(message);
                 }
