@@ -61,6 +61,19 @@ namespace ElvoRa.Tests
                     Assert.Equal(string.Format(License.MSG_INVALID_LICENSE_KEY, "ElvoRa"), dialogs.Shown[1]);
                     Assert.Equal(3, dialogs.Shown.Count);
                 }
+                using (Form1 form = Ui.NewForm())
+                using (Dialogs dialogs = new Dialogs(
+                    license =>
+                    {
+                        Assert.Equal("Sample Client Inc.", Ui.Get<TextBox>(license, "txtLicensee").Text);
+                        Ui.Get<Button>(license, "btnOK").PerformClick();
+                    },
+                    Dialogs.Answer(DialogResult.OK),
+                    license => Ui.Get<Button>(license, "btnCancel").PerformClick()))
+                {
+                    Ui.Click(form, "LicenseInformationToolStripMenuItem_Click");
+                    Assert.Equal(new[] { "ElvoRa License Information", string.Format(License.MSG_INVALID_LICENSE_KEY, "ElvoRa"), "ElvoRa License Information" }, dialogs.Shown);
+                }
             });
         }
 
@@ -84,12 +97,17 @@ namespace ElvoRa.Tests
                 {
                     Ui.Control<TextBox>(form, "txtSettingsFile").Text = file;
                     Ui.Control<TextBox>(form, "txtTaskName").Text = "Saved task";
+                    Ui.Control<TextBox>(form, "txtPassword").Text = "s3cret";
+                    Ui.Control<ComboBox>(form, "cboLogLevel").SelectedIndex = 0;
                     Ui.Click(form, "btnSave_Click");
                     Assert.Contains("<JOBNAME>Saved task</JOBNAME>", File.ReadAllText(file));
+                    Assert.Contains("<LOGLEVEL>Summary</LOGLEVEL>", File.ReadAllText(file));
+                    Assert.DoesNotContain("s3cret", File.ReadAllText(file));
 
                     Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
                     Ui.Click(form, "btnSettingsFile_Click");
                     Assert.Equal("Saved task", Ui.Control<TextBox>(form, "txtTaskName").Text);
+                    Assert.Equal("s3cret", Ui.Control<TextBox>(form, "txtPassword").Text);
                     Assert.Equal("Accounts Payable", Ui.Control<DataGridView>(form, "dgCompanies").Rows[0].Cells[2].FormattedValue);
 
                     Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
@@ -102,6 +120,35 @@ namespace ElvoRa.Tests
         }
 
         [Fact]
+        public void SettingsFile_ThatCannotBeReadShowsAnErrorAndDefaultsAreUsed()
+        {
+            Ui.Run(() =>
+            {
+                string file = Path.Combine(Ui.Folder, "corrupt.xml");
+                File.WriteAllText(file, "<SETTINGS><DELAY>soon</DELAY></SETTINGS>");
+                Properties.Settings.Default.LAST_XML_FILE = file;
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                using (Form1 form = new Form1())
+                {
+                    Assert.Equal($"Cannot read {file}. Check the Settings File.", dialogs.Shown.Single());
+                    Assert.Equal(Properties.Settings.Default.DEFAULT_TASK_NAME, Ui.Get<Settings>(form, "_settings").JobName);
+                }
+            });
+        }
+
+        [Fact]
+        public void Settings_ChangedOnlyWhenACompanyIsAddedOrItsEnabledFlagChanges()
+        {
+            Settings settings = Ui.NewSettings("SAMINC GL DAILY");
+            settings.Changed = false;
+            settings.Databases = Ui.NewSettings("SAMINC AP MONTH").Databases;
+            Assert.False(settings.Changed);
+            Database disabled = new Database { CompanyID = "SAMINC", Enabled = false };
+            settings.Databases = new System.Collections.Generic.List<Database> { disabled };
+            Assert.True(settings.Changed);
+        }
+
+        [Fact]
         public void Menus_AboutShowsProductBuildAndCopyright_AndTheUserGuideIsBesideTheProgram()
         {
             Ui.Run(() =>
@@ -111,6 +158,8 @@ namespace ElvoRa.Tests
                 using (new Dialogs(box => { about = box.Controls["lblInfo"].Text; box.Close(); }))
                 {
                     Ui.Click(form, "AboutToolStripMenuItem_Click");
+                    Ui.Click(form, "CloseToolStripMenuItem_Click");
+                    Assert.False(form.Visible);
                 }
                 Assert.StartsWith("ElvoRa\n" + AboutBox.BuildNumber + "\nCopyright © LansaTra Software Inc.", about);
                 Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), AboutBox.BuildNumber);

@@ -45,6 +45,28 @@ namespace ElvoRa.Tests
         }
 
         [Fact]
+        public void CompaniesGrid_NewRowNeedsACompanyIdFirst_AndThePickedApplicationIsKept()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY")))
+                {
+                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    DataGridViewCellCancelEventArgs application = new DataGridViewCellCancelEventArgs(2, grid.NewRowIndex);
+                    Ui.Call(form, "dgCompanies_CellBeginEdit", grid, application);
+                    Assert.True(application.Cancel);
+                    DataGridViewCellCancelEventArgs companyId = new DataGridViewCellCancelEventArgs(0, grid.NewRowIndex);
+                    Ui.Call(form, "dgCompanies_CellBeginEdit", grid, companyId);
+                    Assert.False(companyId.Cancel);
+
+                    grid.Rows[0].Cells[2].Value = "Accounts Receivable";
+                    Ui.Call(form, "UnloadForm");
+                    Assert.Equal("AR", Ui.Get<Settings>(form, "_settings").Databases.Single().Application);
+                }
+            });
+        }
+
+        [Fact]
         public void CompaniesHeaderCheckBox_UnchecksEveryRow()
         {
             Ui.Run(() =>
