@@ -111,14 +111,10 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(settings))
                 using (new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
                 {
-                    TextBox txtLog = Ui.Control<TextBox>(form, "txtLog");
-                    txtLog.TextChanged += (sender, e) =>
-                    {
-                        if (txtLog.Text.Contains("Waiting 1 minute(s) before trying again.")) Ui.Click(form, "btnCancel_Click");
-                    };
+                    Ui.CancelWhenLogShows(form, "Waiting 1 minute(s) before trying again.");
                     Ui.Click(form, "btnProcess_Click");
-                    Assert.Contains("Failed: Email to ops@example.test failed.", txtLog.Text);
-                    Assert.DoesNotContain("maximum wait time", txtLog.Text);
+                    Assert.Contains("Failed: Email to ops@example.test failed.", Ui.Log(form));
+                    Assert.DoesNotContain("maximum wait time", Ui.Log(form));
                 }
             });
         }

@@ -115,14 +115,10 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD GL MONTH")))
                 using (new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
                 {
-                    TextBox txtLog = Ui.Control<TextBox>(form, "txtLog");
-                    txtLog.TextChanged += (sender, e) =>
-                    {
-                        if (txtLog.Text.Contains("for SAMINC completed.")) Ui.Click(form, "btnCancel_Click");
-                    };
+                    Ui.CancelWhenLogShows(form, "for SAMINC completed.");
                     Ui.Click(form, "btnProcess_Click");
-                    Assert.DoesNotContain("SAMLTD started", txtLog.Text);
-                    Assert.Contains("was canceled by the user.", txtLog.Text);
+                    Assert.DoesNotContain("SAMLTD started", Ui.Log(form));
+                    Assert.Contains("was canceled by the user.", Ui.Log(form));
                 }
             });
         }

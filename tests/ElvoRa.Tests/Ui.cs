@@ -99,6 +99,18 @@ namespace ElvoRa.Tests
 
         public static string Log(Form1 form) => Get<TextBox>(form, "txtLog").Text;
 
+        /// <summary>
+        /// Presses Cancel, as a user watching the Log tab would, once the log shows the text.
+        /// </summary>
+        public static void CancelWhenLogShows(Form1 form, string text)
+        {
+            TextBox txtLog = Get<TextBox>(form, "txtLog");
+            txtLog.TextChanged += (sender, e) =>
+            {
+                if (txtLog.Text.Contains(text)) Click(form, "btnCancel_Click");
+            };
+        }
+
         public static T Control<T>(Form1 form, string field) where T : Control => Get<T>(form, field);
 
         public static void Click(Form1 form, string handler) => Call(form, handler, form, EventArgs.Empty);
