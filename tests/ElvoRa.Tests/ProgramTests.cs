@@ -35,11 +35,15 @@ namespace ElvoRa.Tests
         {
             string settings = Path.Combine(Ui.Folder, "unattended.xml");
             File.WriteAllText(settings, "<SETTINGS />");
-            using (Process process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Ui.Bin, "ElvoRa.exe")}\" \"{settings}\"") { UseShellExecute = false }))
+            string eventLog = Path.Combine(Ui.Folder, "EventLog");
+            ProcessStartInfo start = new ProcessStartInfo("mono", $"\"{Path.Combine(Ui.Bin, "ElvoRa.exe")}\" \"{settings}\"") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
+            using (Process process = Process.Start(start))
             {
                 Assert.True(process.WaitForExit(60000));
                 Assert.Equal((int)Logging.ExitCodes.Fail, process.ExitCode);
             }
+            Assert.Contains("ElvoRa : Cannot unlock ChilkatDotNet.dll for API access.", File.ReadAllText(Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories).Single()));
         }
 
         [Fact]
