@@ -18,7 +18,7 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY")))
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.No), Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.Yes)))
                 {
-                    string settingsFile = Ui.Control<TextBox>(form, "txtSettingsFile").Text;
+                    string settingsFile = Ui.Get<TextBox>(form, "txtSettingsFile").Text;
                     Ui.Click(form, "btnCreateScheduledTask_Click");
                     string task = File.ReadAllText(Path.Combine(Ui.Folder, "Tasks", "Nightly.task"));
                     Assert.Contains($"Trigger: weekly every 1 week(s) on AllDays at 22:00 from {DateTime.Today:yyyy-MM-dd}", task);
@@ -41,8 +41,8 @@ namespace ElvoRa.Tests
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK)))
                 {
                     Ui.Click(form, "btnCreateScheduledTask_Click");
-                    File.WriteAllText(Ui.Control<TextBox>(form, "txtSettingsFile").Text, "<SETTINGS />");
-                    Ui.Control<TextBox>(form, "txtTaskName").Text = string.Empty;
+                    File.WriteAllText(Ui.Get<TextBox>(form, "txtSettingsFile").Text, "<SETTINGS />");
+                    Ui.Get<TextBox>(form, "txtTaskName").Text = string.Empty;
                     Ui.Click(form, "btnCreateScheduledTask_Click");
                     Assert.Equal(new[] { "In order to create a Scheduled Task the 'Settings File' must exist.", "In order to create a Scheduled Task the 'Task Name' cannot be blank." }, dialogs.Shown);
                 }
@@ -61,7 +61,7 @@ namespace ElvoRa.Tests
                     Ui.Click(form, "btnLogFiles_Click");
                     Assert.Empty(dialogs.Shown);
 
-                    Ui.Control<TextBox>(form, "txtLogFileFolder").Text = Path.Combine(Ui.Folder, "none");
+                    Ui.Get<TextBox>(form, "txtLogFileFolder").Text = Path.Combine(Ui.Folder, "none");
                     Ui.Call(form, "UnloadForm");
                     Ui.Click(form, "btnLogFiles_Click");
                     Assert.Equal("There are no ElvoRa log files.", dialogs.Shown.Single());
@@ -84,7 +84,7 @@ namespace ElvoRa.Tests
                 }))
                 {
                     Ui.Click(form, "btnExportFolder_Click");
-                    Assert.Equal(chosen, Ui.Control<TextBox>(form, "txtLogFileFolder").Text);
+                    Assert.Equal(chosen, Ui.Get<TextBox>(form, "txtLogFileFolder").Text);
                 }
             });
         }
@@ -98,7 +98,7 @@ namespace ElvoRa.Tests
             {
                 using (Form1 form = Ui.NewForm())
                 {
-                    Ui.Control<TextBox>(form, "txtLog").Text = string.Join(Environment.NewLine, Enumerable.Range(1, 150).Select(i => "Log line " + i));
+                    Ui.Get<TextBox>(form, "txtLog").Text = string.Join(Environment.NewLine, Enumerable.Range(1, 150).Select(i => "Log line " + i));
                     Ui.Click(form, "btnPrint_Click");
                 }
             });

@@ -42,7 +42,7 @@ namespace ElvoRa.Tests
                     Assert.Equal("Send Test Email succeeded.", dialogs.Shown[0]);
                     Assert.Contains("This is a test email from", sink.Messages.Single());
 
-                    Ui.Control<TextBox>(form, "txtSmtpPort").Text = ClosedPort().ToString();
+                    Ui.Get<TextBox>(form, "txtSmtpPort").Text = ClosedPort().ToString();
                     Ui.Click(form, "btnMailTest_Click");
                     Assert.StartsWith("Send Test Email failed. See Log tab for a failure summary.\r\n\r\nThere is also a communication protocol log", dialogs.Shown[1]);
                     Assert.Contains("Email to ops@example.test failed. Error=ConnectFailed.", Ui.Log(form));
@@ -62,16 +62,16 @@ namespace ElvoRa.Tests
                     Ui.Click(form, "btnMailTest_Click");
                     Assert.Contains("emailto@yourcompany.com is not a valid email address.", Ui.Log(form));
 
-                    Ui.Control<TextBox>(form, "txtSmtpServer").Text = " ";
+                    Ui.Get<TextBox>(form, "txtSmtpServer").Text = " ";
                     Ui.Click(form, "btnMailTest_Click");
                     Assert.Contains("Mail Server (SMTP) cannot be blank.", Ui.Log(form));
                     Assert.Equal(new[] { "Send Test Email failed. See the Log tab for details.", "Send Test Email failed. See the Log tab for details." }, dialogs.Shown);
 
-                    Ui.Control<TextBox>(form, "txtSmtpPort").Text = "2525";
+                    Ui.Get<TextBox>(form, "txtSmtpPort").Text = "2525";
                     Ui.Click(form, "btnDefaultEmail_Click");
-                    Assert.Equal("smtp.yourcompany.com", Ui.Control<TextBox>(form, "txtSmtpServer").Text);
-                    Assert.Equal("25", Ui.Control<TextBox>(form, "txtSmtpPort").Text);
-                    Assert.Equal("{TASK} {DATETIME} {STATUS} Errors={ERRORS}, Warnings={WARNINGS}", Ui.Control<TextBox>(form, "txtMailSubject").Text);
+                    Assert.Equal("smtp.yourcompany.com", Ui.Get<TextBox>(form, "txtSmtpServer").Text);
+                    Assert.Equal("25", Ui.Get<TextBox>(form, "txtSmtpPort").Text);
+                    Assert.Equal("{TASK} {DATETIME} {STATUS} Errors={ERRORS}, Warnings={WARNINGS}", Ui.Get<TextBox>(form, "txtMailSubject").Text);
                 }
             });
         }
@@ -93,7 +93,7 @@ namespace ElvoRa.Tests
                     Assert.Contains("\tops@example.test\tNightly", File.ReadAllText(Path.Combine(Ui.Folder, "SAMINC", "CSEMLAUD.txt")));
 
                     // With mail only on errors or warnings, a clean run sends none.
-                    Ui.Control<CheckBox>(form, "chkOnlySendEmailIfErrorsOrWarningsDetected").Checked = true;
+                    Ui.Get<CheckBox>(form, "chkOnlySendEmailIfErrorsOrWarningsDetected").Checked = true;
                     Ui.Click(form, "btnProcess_Click");
                     Assert.Single(sink.Messages);
                 }

@@ -19,13 +19,13 @@ namespace ElvoRa.Tests
             {
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY")))
                 {
-                    Assert.Equal(new[] { "Settings", "Companies", "Email Notification", "Log" }, Ui.Control<TabControl>(form, "TabConfig").TabPages.Cast<TabPage>().Select(t => t.Text));
-                    Assert.Equal("Nightly", Ui.Control<TextBox>(form, "txtTaskName").Text);
-                    Assert.Equal("ADMIN", Ui.Control<TextBox>(form, "txtPassword").Text);
-                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    Assert.Equal(new[] { "Settings", "Companies", "Email Notification", "Log" }, Ui.Get<TabControl>(form, "TabConfig").TabPages.Cast<TabPage>().Select(t => t.Text));
+                    Assert.Equal("Nightly", Ui.Get<TextBox>(form, "txtTaskName").Text);
+                    Assert.Equal("ADMIN", Ui.Get<TextBox>(form, "txtPassword").Text);
+                    DataGridView grid = Ui.Get<DataGridView>(form, "dgCompanies");
                     Assert.Equal("SAMINC", grid.Rows[0].Cells[0].Value);
                     Assert.Equal("General Ledger", grid.Rows[0].Cells[2].FormattedValue);
-                    Assert.Equal("smtp.yourcompany.com", Ui.Control<TextBox>(form, "txtSmtpServer").Text);
+                    Assert.Equal("smtp.yourcompany.com", Ui.Get<TextBox>(form, "txtSmtpServer").Text);
                 }
             });
         }
@@ -99,22 +99,22 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC AP MONTH")))
                 using (Dialogs dialogs = new Dialogs(Dialogs.Accept, Dialogs.Accept, Dialogs.Answer(DialogResult.Cancel)))
                 {
-                    Ui.Control<TextBox>(form, "txtSettingsFile").Text = file;
-                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Saved task";
-                    Ui.Control<TextBox>(form, "txtPassword").Text = "s3cret";
-                    Ui.Control<ComboBox>(form, "cboLogLevel").SelectedIndex = 0;
+                    Ui.Get<TextBox>(form, "txtSettingsFile").Text = file;
+                    Ui.Get<TextBox>(form, "txtTaskName").Text = "Saved task";
+                    Ui.Get<TextBox>(form, "txtPassword").Text = "s3cret";
+                    Ui.Get<ComboBox>(form, "cboLogLevel").SelectedIndex = 0;
                     Ui.Click(form, "btnSave_Click");
                     Assert.Contains("<JOBNAME>Saved task</JOBNAME>", File.ReadAllText(file));
                     Assert.Contains("<LOGLEVEL>Summary</LOGLEVEL>", File.ReadAllText(file));
                     Assert.DoesNotContain("s3cret", File.ReadAllText(file));
 
-                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
+                    Ui.Get<TextBox>(form, "txtTaskName").Text = "Changed";
                     Ui.Click(form, "btnSettingsFile_Click");
-                    Assert.Equal("Saved task", Ui.Control<TextBox>(form, "txtTaskName").Text);
-                    Assert.Equal("s3cret", Ui.Control<TextBox>(form, "txtPassword").Text);
-                    Assert.Equal("Accounts Payable", Ui.Control<DataGridView>(form, "dgCompanies").Rows[0].Cells[2].FormattedValue);
+                    Assert.Equal("Saved task", Ui.Get<TextBox>(form, "txtTaskName").Text);
+                    Assert.Equal("s3cret", Ui.Get<TextBox>(form, "txtPassword").Text);
+                    Assert.Equal("Accounts Payable", Ui.Get<DataGridView>(form, "dgCompanies").Rows[0].Cells[2].FormattedValue);
 
-                    Ui.Control<TextBox>(form, "txtTaskName").Text = "Changed";
+                    Ui.Get<TextBox>(form, "txtTaskName").Text = "Changed";
                     FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
                     Ui.Call(form, "Form1_FormClosing", form, closing);
                     Assert.True(closing.Cancel);

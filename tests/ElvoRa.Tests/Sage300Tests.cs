@@ -17,9 +17,9 @@ namespace ElvoRa.Tests
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK)))
                 {
                     Ui.Click(form, "btnSignOnTest_Click");
-                    Ui.Control<TextBox>(form, "txtPassword").Text = "wrong";
+                    Ui.Get<TextBox>(form, "txtPassword").Text = "wrong";
                     Ui.Click(form, "btnSignOnTest_Click");
-                    Ui.Control<TextBox>(form, "txtUserID").Text = "NOBODY";
+                    Ui.Get<TextBox>(form, "txtUserID").Text = "NOBODY";
                     Ui.Click(form, "btnSignOnTest_Click");
                     Assert.Equal(new[] { "Test Sage 300 Sign-on succeeded.", "The password for user ADMIN is not valid.", "NOBODY does not exist." }, dialogs.Shown);
                 }
@@ -35,7 +35,7 @@ namespace ElvoRa.Tests
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
                 {
                     Ui.Click(form, "btnSourceSignonTest_Click");
-                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    DataGridView grid = Ui.Get<DataGridView>(form, "dgCompanies");
                     Assert.Equal("Sample Company Inc.", grid.Rows[0].Cells[1].Value);
                     Assert.Contains("Failed: Company NOSUCH does not exist.", Ui.Log(form));
                     Assert.Contains("Failed: Accounts Receivable is not active for SAMLTD.", Ui.Log(form));
@@ -51,7 +51,7 @@ namespace ElvoRa.Tests
             {
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY")))
                 {
-                    DataGridView grid = Ui.Control<DataGridView>(form, "dgCompanies");
+                    DataGridView grid = Ui.Get<DataGridView>(form, "dgCompanies");
                     DataGridViewCellCancelEventArgs application = new DataGridViewCellCancelEventArgs(2, grid.NewRowIndex);
                     Ui.Call(form, "dgCompanies_CellBeginEdit", grid, application);
                     Assert.True(application.Cancel);
@@ -74,7 +74,7 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD GL MONTH")))
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
                 {
-                    CheckBox header = Ui.Control<CheckBox>(form, "chkAllDBs");
+                    CheckBox header = Ui.Get<CheckBox>(form, "chkAllDBs");
                     Assert.True(header.Checked);
                     header.Checked = false;
                     Ui.Call(form, "chkAllDBs_MouseClick", header, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));

@@ -111,8 +111,6 @@ namespace ElvoRa.Tests
             };
         }
 
-        public static T Control<T>(Form1 form, string field) where T : Control => Get<T>(form, field);
-
         public static void Click(Form1 form, string handler) => Call(form, handler, form, EventArgs.Empty);
 
         public static void Set(object target, string field, object value)
