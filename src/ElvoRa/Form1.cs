@@ -189,9 +189,9 @@ namespace ElvoRa
         }
 
         /// <summary>
-        /// With no session errors, only the exception message, if any, is logged. Otherwise every
-        /// queued session message is logged one level deeper and the queue is cleared, so the next
-        /// call doesn't repeat it.
+        /// With no session errors, only the exception message, if any, is logged, as a runtime
+        /// error. Otherwise every queued session message is logged one level deeper and the queue
+        /// is cleared, so the next call doesn't repeat it.
         /// </summary>
         private void LogSessionErrors(Exception ex)
         {
@@ -200,6 +200,7 @@ namespace ElvoRa
                 if (ex != null)
                 {
                     _log.Append(ex.Message, EventLogEntryType.Error);
+                    _bRuntimeErrors = true;
                 }
                 return;
             }
@@ -305,10 +306,7 @@ namespace ElvoRa
             }
             catch (Exception ex)
             {
-                if (_accpacLink.Session.Errors.Count > 0)
-                {
-                    LogSessionErrors(ex);
-                }
+                LogSessionErrors(ex);
             }
             finally
             {
@@ -343,10 +341,7 @@ namespace ElvoRa
             }
             catch (Exception ex)
             {
-                if (_accpacLink.Session.Errors.Count > 0)
-                {
-                    LogSessionErrors(ex);
-                }
+                LogSessionErrors(ex);
             }
             finally
             {
@@ -375,10 +370,7 @@ namespace ElvoRa
             }
             catch (Exception ex)
             {
-                if (_accpacLink.Session.Errors.Count > 0)
-                {
-                    LogSessionErrors(ex);
-                }
+                LogSessionErrors(ex);
             }
             finally
             {
@@ -494,7 +486,8 @@ namespace ElvoRa
                         catch (Exception ex)
                         {
                             _log.Nesting++;
-                            _log.Append(ex.Message);
+                            _log.Append(ex.Message, EventLogEntryType.Error);
+                            _bRuntimeErrors = true;
                             _log.Nesting--;
                         }
                     }
@@ -1416,14 +1409,16 @@ namespace ElvoRa
 
         private bool SignOn(Database company)
         {
+            SignOff();
             _accpacLink = new AccpacLink
             {
                 CompanyId = company.CompanyID,
                 UserId = txtUserID.Text,
                 Password = txtPassword.Text
             };
-            // Each company gets a new AccpacLink. Success needs both the company's application and
-            // this program's own application to be active for that company.
+            // Each company gets a new AccpacLink, once the previous company's is signed off. Success
+            // needs both the company's application and this program's own application to be active
+            // for that company.
             if (_accpacLink.Login(_log))
             {
                 if (!_accpacLink.IsAppActive(company.Application))
@@ -1570,7 +1565,7 @@ namespace ElvoRa
                                 catch (Exception ex)
                                 {
                                     _log.Nesting++;
-                                    _log.Append(ex.Message);
+                                    _log.Append(ex.Message, EventLogEntryType.Error);
                                     _log.Nesting--;
                                 }
                             }

@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using AccpacCOMAPI;
 using Xunit;
 
 namespace ElvoRa.Tests
@@ -93,7 +95,15 @@ namespace ElvoRa.Tests
                 using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMLTD AP NOSUCH", "SAMLTD AR MONTH")))
                 using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
                 {
+                    HashSet<AccpacSession> sessions = new HashSet<AccpacSession>();
+                    Ui.Get<TextBox>(form, "txtLog").TextChanged += (sender, e) =>
+                    {
+                        AccpacSession session = Ui.Get<AccpacLink>(form, "_accpacLink")?.Session;
+                        if (session != null) sessions.Add(session);
+                    };
                     Ui.Click(form, "btnProcess_Click");
+                    Assert.Equal(3, sessions.Count);
+                    Assert.All(sessions, session => Assert.False(session.IsOpened));
                     string log = Ui.Log(form);
                     Assert.Contains("Revaluing General Ledger for SAMINC started.", log);
                     Assert.Contains("Failed: Revaluation code NOSUCH does not exist in AP for company SAMLTD.", log);
@@ -105,6 +115,36 @@ namespace ElvoRa.Tests
                     Assert.Contains(Directory.GetFiles(Path.Combine(Ui.Folder, "Logs")), f => File.ReadAllText(f).Contains("There were 1 error(s) detected revaluing companies."));
                 }
             });
+        }
+
+        [Fact]
+        public void Revalue_ReportsEachApplicationsFailureThatLeavesNoSageError()
+        {
+            // The company's folder, where the revaluation log goes, can't be made: a file holds its name.
+            string data = Path.Combine(Ui.Folder, "Blocked", "Sage300.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(data));
+            File.Copy(Path.Combine(Ui.Folder, "Sage300.xml"), data);
+            File.WriteAllText(Path.Combine(Ui.Folder, "Blocked", "SAMINC"), string.Empty);
+            Environment.SetEnvironmentVariable("SAGE300_DATA", data);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC GL DAILY", "SAMINC AR MONTH", "SAMINC AP MONTH")))
+                    using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.Answer(DialogResult.No)))
+                    {
+                        Ui.Click(form, "btnProcess_Click");
+                        string log = Ui.Log(form);
+                        Assert.Equal(3, log.Split('\n').Count(line => line.Contains("Failed: ")));
+                        Assert.Contains("There were runtime error(s) detected revaluing companies.", log);
+                        Assert.StartsWith("There were errors reported.", dialogs.Shown.Last());
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SAGE300_DATA", Path.Combine(Ui.Folder, "Sage300.xml"));
+            }
         }
 
         [Fact]
