@@ -116,7 +116,7 @@ namespace ElvoRa
 			    if ((this._databases == null && value != null) || (this._databases != null && value == null))
 			        this.SetChanged(true);			        
                 else if (this._databases != null && value != null)
-			        this.SetChanged((value.Except(this._databases, new Database()).Any()));
+			        this.SetChanged(value.Except(this._databases, new Database()).Any() || this._databases.Except(value, new Database()).Any());
 
                 this._databases = value;
 			}// set

@@ -141,7 +141,7 @@ namespace ElvoRa.Tests
         }
 
         [Fact]
-        public void Settings_ChangedOnlyWhenACompanyIsAddedOrItsEnabledFlagChanges()
+        public void Settings_ChangedOnlyWhenACompanyIsAddedRemovedOrItsEnabledFlagChanges()
         {
             Settings settings = Ui.NewSettings("SAMINC GL DAILY");
             settings.Changed = false;
@@ -149,6 +149,9 @@ namespace ElvoRa.Tests
             Assert.False(settings.Changed);
             Database disabled = new Database { CompanyID = "SAMINC", Enabled = false };
             settings.Databases = new System.Collections.Generic.List<Database> { disabled };
+            Assert.True(settings.Changed);
+            settings.Changed = false;
+            settings.Databases = new System.Collections.Generic.List<Database>();
             Assert.True(settings.Changed);
         }
 
