@@ -138,8 +138,8 @@ namespace ElvoRa
 
         private void SaveFormState()
         {
-            // When minimized, DesktopBounds is saved instead of RestoreBounds.
-            Rectangle bounds = WindowState != FormWindowState.Minimized ? RestoreBounds : DesktopBounds;
+            // RestoreBounds are the normal bounds, also while minimized or maximized.
+            Rectangle bounds = RestoreBounds;
             
             Properties.Settings.Default.WindowState = WindowState == FormWindowState.Maximized ? "Maximized" : "Normal";
             Properties.Settings.Default.Location = bounds.Location;
@@ -1687,10 +1687,10 @@ namespace ElvoRa
                 }
                 for (int iCol = 0; iCol < dg.ColumnCount; iCol++)
                 {
-                    // Widths start from the header text length and grow to the longest formatted
+                    // Widths start from the heading's length and grow to the longest formatted
                     // value. For example, "Company ID" (10) with values of at most 6 characters
                     // stays 10 wide.
-                    iColWidth[iCol] = dg.Columns[iCol].HeaderText.Length;
+                    iColWidth[iCol] = sHeadings[iCol].Length;
                 }
                 foreach (DataGridViewRow dgr in dg.Rows)
                 {
@@ -2147,7 +2147,7 @@ namespace ElvoRa
 
         public static void DisplayError(string error)
         {
-            if (!Logging.Interactive)
+            if (Logging.Interactive)
             {
                 MessageBox.Show(MapMessage(error), Properties.Resources.MSG_TITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -2157,7 +2157,7 @@ namespace ElvoRa
 
         public static void DisplayException(Exception ex)
         {
-            if (!Logging.Interactive)
+            if (Logging.Interactive)
             {
                 MessageBox.Show(MapMessage(ex.Message), ex.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

@@ -120,10 +120,9 @@ namespace ElvoRa
                     break;
             }
 
+            // Screen indents the line itself until a log file is open.
+            Screen(LogFileName == null ? line : Indent + line);
             line = Indent + line;
-
-
-            Screen(line);
 
             if (string.IsNullOrEmpty(LogFilePath))
                 return;

@@ -45,7 +45,6 @@ namespace ElvoRa
             this.Email              = new EmailSettings();
 			this.Delay				= Properties.Settings.Default.DEFAULT_DELAY;
 			this.MaximumDelay		= Properties.Settings.Default.DEFAULT_MAXIMUM_DELAY;
-			this.MaximumDelay		= 0;
 			this.Changed			= false;
 		}
 		#endregion
