@@ -742,9 +742,9 @@ namespace ElvoRa
             txtLogFileFolder.Text = _settings.LogFileFolder;
 
             dgCompanies.AutoGenerateColumns = false;
-            // The BindingList wraps the same List object, so grid edits change _settings.Databases
-            // in place until UnloadForm replaces it with a fresh list.
-            BindingList<Database> bindingList = new BindingList<Database>(_settings.Databases) { AllowNew = true, AllowRemove = true };
+            // The BindingList wraps copies, so grid edits leave _settings.Databases as it is until
+            // UnloadForm compares it with a fresh list and replaces it.
+            BindingList<Database> bindingList = new BindingList<Database>(_settings.Databases.Select(company => new Database { CompanyID = company.CompanyID, CompanyName = company.CompanyName, Application = company.Application, RevaluationCode = company.RevaluationCode, Enabled = company.Enabled }).ToList()) { AllowNew = true, AllowRemove = true };
             dgCompanies.DataSource = bindingList;
 
             // The Tag on the header check box holds the count of enabled rows. With no companies,

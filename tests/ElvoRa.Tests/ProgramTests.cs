@@ -124,6 +124,24 @@ namespace ElvoRa.Tests
         }
 
         [Fact]
+        public void Close_AsksToSaveACompanyUncheckedInTheGrid()
+        {
+            Ui.Run(() =>
+            {
+                using (Form1 form = Ui.NewForm(Ui.NewSettings("SAMINC AP MONTH")))
+                using (Dialogs dialogs = new Dialogs(Dialogs.Answer(DialogResult.Cancel)))
+                {
+                    DataGridView grid = Ui.Get<DataGridView>(form, "dgCompanies");
+                    grid.Rows[0].Cells[4].Value = false;
+                    form.BindingContext[grid.DataSource].EndCurrentEdit();
+                    FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                    Ui.Call(form, "Form1_FormClosing", form, closing);
+                    Assert.True(closing.Cancel);
+                }
+            });
+        }
+
+        [Fact]
         public void SettingsFile_ThatCannotBeReadShowsAnErrorAndDefaultsAreUsed()
         {
             Ui.Run(() =>
