@@ -24,7 +24,7 @@ namespace ElvoRa
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.txtUserID = new System.Windows.Forms.TextBox();
             this.lbPassword = new System.Windows.Forms.Label();
-            this.lblTargetlLoginID = new System.Windows.Forms.Label();
+            this.lblUserID = new System.Windows.Forms.Label();
             this.btnSignOnTest = new System.Windows.Forms.Button();
             this.txtTaskName = new System.Windows.Forms.TextBox();
             this.lblTaskName = new System.Windows.Forms.Label();
@@ -55,18 +55,18 @@ namespace ElvoRa
             this.chkAllDBs = new System.Windows.Forms.CheckBox();
             this.btnSourceSignonTest = new System.Windows.Forms.Button();
             this.dgCompanies = new System.Windows.Forms.DataGridView();
-            this.colComanyID = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colCompanyID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colCompanyName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colApplication = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.colRevaluationCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colEnabled = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.Tabemail = new System.Windows.Forms.TabPage();
-            this.lblFtpDelay1 = new System.Windows.Forms.Label();
-            this.lblFtpRetries1 = new System.Windows.Forms.Label();
+            this.lblDelayRange = new System.Windows.Forms.Label();
+            this.lblMaxDelayRange = new System.Windows.Forms.Label();
             this.txtDelay = new System.Windows.Forms.TextBox();
             this.txtMaxDelay = new System.Windows.Forms.TextBox();
-            this.lblFtpDelay = new System.Windows.Forms.Label();
-            this.lblFtpRetries = new System.Windows.Forms.Label();
+            this.lblDelay = new System.Windows.Forms.Label();
+            this.lblMaxDelay = new System.Windows.Forms.Label();
             this.chkSendMailTo = new System.Windows.Forms.CheckBox();
             this.gpbEmail = new System.Windows.Forms.GroupBox();
             this.chkOnlySendEmailIfErrorsOrWarningsDetected = new System.Windows.Forms.CheckBox();
@@ -160,7 +160,7 @@ namespace ElvoRa
             this.groupSageSettings.Controls.Add(this.txtPassword);
             this.groupSageSettings.Controls.Add(this.txtUserID);
             this.groupSageSettings.Controls.Add(this.lbPassword);
-            this.groupSageSettings.Controls.Add(this.lblTargetlLoginID);
+            this.groupSageSettings.Controls.Add(this.lblUserID);
             this.groupSageSettings.Controls.Add(this.btnSignOnTest);
             this.groupSageSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.groupSageSettings.Location = new System.Drawing.Point(7, 102);
@@ -195,15 +195,15 @@ namespace ElvoRa
             this.lbPassword.Text = "Password";
             this.lbPassword.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // lblTargetlLoginID
+            // lblUserID
             // 
-            this.lblTargetlLoginID.AutoSize = true;
-            this.lblTargetlLoginID.Location = new System.Drawing.Point(8, 24);
-            this.lblTargetlLoginID.Name = "lblTargetlLoginID";
-            this.lblTargetlLoginID.Size = new System.Drawing.Size(53, 16);
-            this.lblTargetlLoginID.TabIndex = 3;
-            this.lblTargetlLoginID.Text = "User ID";
-            this.lblTargetlLoginID.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lblUserID.AutoSize = true;
+            this.lblUserID.Location = new System.Drawing.Point(8, 24);
+            this.lblUserID.Name = "lblUserID";
+            this.lblUserID.Size = new System.Drawing.Size(53, 16);
+            this.lblUserID.TabIndex = 3;
+            this.lblUserID.Text = "User ID";
+            this.lblUserID.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // btnSignOnTest
             // 
@@ -497,7 +497,7 @@ namespace ElvoRa
             this.dgCompanies.BackgroundColor = System.Drawing.SystemColors.ButtonFace;
             this.dgCompanies.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgCompanies.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.colComanyID,
+            this.colCompanyID,
             this.colCompanyName,
             this.colApplication,
             this.colRevaluationCode,
@@ -517,14 +517,14 @@ namespace ElvoRa
             this.dgCompanies.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgCompanies_CurrentCellDirtyStateChanged);
             this.dgCompanies.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgCompanies_DataError);
             // 
-            // colComanyID
+            // colCompanyID
             // 
-            this.colComanyID.DataPropertyName = "CompanyID";
-            this.colComanyID.HeaderText = "Company ID";
-            this.colComanyID.MinimumWidth = 8;
-            this.colComanyID.Name = "colComanyID";
-            this.colComanyID.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.colComanyID.Width = 128;
+            this.colCompanyID.DataPropertyName = "CompanyID";
+            this.colCompanyID.HeaderText = "Company ID";
+            this.colCompanyID.MinimumWidth = 8;
+            this.colCompanyID.Name = "colCompanyID";
+            this.colCompanyID.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colCompanyID.Width = 128;
             // 
             // colCompanyName
             // 
@@ -568,12 +568,12 @@ namespace ElvoRa
             // 
             // Tabemail
             // 
-            this.Tabemail.Controls.Add(this.lblFtpDelay1);
-            this.Tabemail.Controls.Add(this.lblFtpRetries1);
+            this.Tabemail.Controls.Add(this.lblDelayRange);
+            this.Tabemail.Controls.Add(this.lblMaxDelayRange);
             this.Tabemail.Controls.Add(this.txtDelay);
             this.Tabemail.Controls.Add(this.txtMaxDelay);
-            this.Tabemail.Controls.Add(this.lblFtpDelay);
-            this.Tabemail.Controls.Add(this.lblFtpRetries);
+            this.Tabemail.Controls.Add(this.lblDelay);
+            this.Tabemail.Controls.Add(this.lblMaxDelay);
             this.Tabemail.Controls.Add(this.chkSendMailTo);
             this.Tabemail.Controls.Add(this.gpbEmail);
             this.Tabemail.Location = new System.Drawing.Point(4, 22);
@@ -584,25 +584,25 @@ namespace ElvoRa
             this.Tabemail.Text = "Email Notification";
             this.Tabemail.UseVisualStyleBackColor = true;
             // 
-            // lblFtpDelay1
+            // lblDelayRange
             // 
-            this.lblFtpDelay1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lblFtpDelay1.AutoSize = true;
-            this.lblFtpDelay1.Location = new System.Drawing.Point(266, 354);
-            this.lblFtpDelay1.Name = "lblFtpDelay1";
-            this.lblFtpDelay1.Size = new System.Drawing.Size(80, 13);
-            this.lblFtpDelay1.TabIndex = 7;
-            this.lblFtpDelay1.Text = "(0 - 99 Minutes)";
+            this.lblDelayRange.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblDelayRange.AutoSize = true;
+            this.lblDelayRange.Location = new System.Drawing.Point(266, 354);
+            this.lblDelayRange.Name = "lblDelayRange";
+            this.lblDelayRange.Size = new System.Drawing.Size(80, 13);
+            this.lblDelayRange.TabIndex = 7;
+            this.lblDelayRange.Text = "(0 - 99 Minutes)";
             // 
-            // lblFtpRetries1
+            // lblMaxDelayRange
             // 
-            this.lblFtpRetries1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lblFtpRetries1.AutoSize = true;
-            this.lblFtpRetries1.Location = new System.Drawing.Point(266, 322);
-            this.lblFtpRetries1.Name = "lblFtpRetries1";
-            this.lblFtpRetries1.Size = new System.Drawing.Size(86, 13);
-            this.lblFtpRetries1.TabIndex = 4;
-            this.lblFtpRetries1.Text = "(0 - 999 Minutes)";
+            this.lblMaxDelayRange.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblMaxDelayRange.AutoSize = true;
+            this.lblMaxDelayRange.Location = new System.Drawing.Point(266, 322);
+            this.lblMaxDelayRange.Name = "lblMaxDelayRange";
+            this.lblMaxDelayRange.Size = new System.Drawing.Size(86, 13);
+            this.lblMaxDelayRange.TabIndex = 4;
+            this.lblMaxDelayRange.Text = "(0 - 999 Minutes)";
             // 
             // txtDelay
             // 
@@ -626,27 +626,27 @@ namespace ElvoRa
             this.txtMaxDelay.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtDelay_KeyDown);
             this.txtMaxDelay.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtDelay_KeyPress);
             // 
-            // lblFtpDelay
+            // lblDelay
             // 
-            this.lblFtpDelay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lblFtpDelay.AutoSize = true;
-            this.lblFtpDelay.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblFtpDelay.Location = new System.Drawing.Point(1, 355);
-            this.lblFtpDelay.Name = "lblFtpDelay";
-            this.lblFtpDelay.Size = new System.Drawing.Size(189, 16);
-            this.lblFtpDelay.TabIndex = 5;
-            this.lblFtpDelay.Text = "Delay Between Retry Attempts";
+            this.lblDelay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblDelay.AutoSize = true;
+            this.lblDelay.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDelay.Location = new System.Drawing.Point(1, 355);
+            this.lblDelay.Name = "lblDelay";
+            this.lblDelay.Size = new System.Drawing.Size(189, 16);
+            this.lblDelay.TabIndex = 5;
+            this.lblDelay.Text = "Delay Between Retry Attempts";
             // 
-            // lblFtpRetries
+            // lblMaxDelay
             // 
-            this.lblFtpRetries.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lblFtpRetries.AutoSize = true;
-            this.lblFtpRetries.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblFtpRetries.Location = new System.Drawing.Point(1, 322);
-            this.lblFtpRetries.Name = "lblFtpRetries";
-            this.lblFtpRetries.Size = new System.Drawing.Size(138, 16);
-            this.lblFtpRetries.TabIndex = 2;
-            this.lblFtpRetries.Text = "Maximum Delay Time";
+            this.lblMaxDelay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblMaxDelay.AutoSize = true;
+            this.lblMaxDelay.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblMaxDelay.Location = new System.Drawing.Point(1, 322);
+            this.lblMaxDelay.Name = "lblMaxDelay";
+            this.lblMaxDelay.Size = new System.Drawing.Size(138, 16);
+            this.lblMaxDelay.TabIndex = 2;
+            this.lblMaxDelay.Text = "Maximum Delay Time";
             // 
             // chkSendMailTo
             // 
@@ -1021,12 +1021,12 @@ namespace ElvoRa
         internal System.Windows.Forms.Label lblTaskName;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
         internal System.Windows.Forms.Button btnSourceSignonTest;
-        internal System.Windows.Forms.Label lblFtpDelay1;
-        internal System.Windows.Forms.Label lblFtpRetries1;
+        internal System.Windows.Forms.Label lblDelayRange;
+        internal System.Windows.Forms.Label lblMaxDelayRange;
         internal System.Windows.Forms.TextBox txtDelay;
         internal System.Windows.Forms.TextBox txtMaxDelay;
-        internal System.Windows.Forms.Label lblFtpDelay;
-        internal System.Windows.Forms.Label lblFtpRetries;
+        internal System.Windows.Forms.Label lblDelay;
+        internal System.Windows.Forms.Label lblMaxDelay;
         private System.Windows.Forms.GroupBox groupSageSettings;
         internal System.Windows.Forms.Button btnSignOnTest;
         private System.Windows.Forms.Button btnLogFiles;
@@ -1034,7 +1034,7 @@ namespace ElvoRa
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.TextBox txtUserID;
         private System.Windows.Forms.Label lbPassword;
-        private System.Windows.Forms.Label lblTargetlLoginID;
+        private System.Windows.Forms.Label lblUserID;
         internal System.Windows.Forms.Label lblLogFileFolder;
         internal System.Windows.Forms.Button btnExportFolder;
         internal System.Windows.Forms.TextBox txtLogFileFolder;
@@ -1043,7 +1043,7 @@ namespace ElvoRa
         internal System.Windows.Forms.Button btnCreateScheduledTask;
         private System.Windows.Forms.ToolStripMenuItem checkForProductUpdatesToolStripMenuItem;
         internal System.Windows.Forms.CheckBox chkOnlySendEmailIfErrorsOrWarningsDetected;
-        private System.Windows.Forms.DataGridViewTextBoxColumn colComanyID;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colCompanyID;
         private System.Windows.Forms.DataGridViewTextBoxColumn colCompanyName;
         private System.Windows.Forms.DataGridViewComboBoxColumn colApplication;
         private System.Windows.Forms.DataGridViewTextBoxColumn colRevaluationCode;

@@ -797,7 +797,7 @@ namespace ElvoRa
         {
             return new Database
             {
-                CompanyID = CellStringValue(row, colComanyID.Index),
+                CompanyID = CellStringValue(row, colCompanyID.Index),
                 CompanyName = CellStringValue(row, colCompanyName.Index),
                 ApplicationName = CellStringValue(row, colApplication.Index),
                 RevaluationCode = CellStringValue(row, colRevaluationCode.Index),
@@ -1517,7 +1517,7 @@ namespace ElvoRa
                     string sEnabled = sourceRow.Cells[colEnabled.Index].FormattedValue.ToString();
                     if (!Convert.ToBoolean(sEnabled)) continue;
 
-                    _log.Append(string.Format(Properties.Resources.MSG_STARTED, string.Format(Properties.Resources.MSG_SIGNING_ON_TO, sourceRow.Cells[colComanyID.Index].FormattedValue)));
+                    _log.Append(string.Format(Properties.Resources.MSG_STARTED, string.Format(Properties.Resources.MSG_SIGNING_ON_TO, sourceRow.Cells[colCompanyID.Index].FormattedValue)));
 
                     try
                     {
@@ -1754,7 +1754,7 @@ namespace ElvoRa
                 // lines indented.
                 _log.Append(groupSageSettings.Text + ":");
                 _log.Nesting++;
-                _log.Append(lblTargetlLoginID.Text + ": " + txtUserID.Text);
+                _log.Append(lblUserID.Text + ": " + txtUserID.Text);
                 _log.Append(string.Empty);
                 LogGrid(dgCompanies);
                 _log.Append(string.Empty);
@@ -1772,15 +1772,15 @@ namespace ElvoRa
             // has been typed.
             if (!dgCompanies.Rows[e.RowIndex].IsNewRow) return;
 
-            if (e.ColumnIndex == colComanyID.Index)
+            if (e.ColumnIndex == colCompanyID.Index)
             {
                 return;
             }
-            if (dgCompanies.Rows[e.RowIndex].Cells[colComanyID.Index].FormattedValue == null)
+            if (dgCompanies.Rows[e.RowIndex].Cells[colCompanyID.Index].FormattedValue == null)
             {
                 e.Cancel = true;
             }
-            else if (string.IsNullOrEmpty(dgCompanies.Rows[e.RowIndex].Cells[colComanyID.Index].FormattedValue.ToString()))
+            else if (string.IsNullOrEmpty(dgCompanies.Rows[e.RowIndex].Cells[colCompanyID.Index].FormattedValue.ToString()))
             {
                 e.Cancel = true;
             }
