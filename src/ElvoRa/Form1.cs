@@ -62,9 +62,9 @@ namespace ElvoRa
             btnCreateScheduledTask.Visible = Environment.OSVersion.Version.Major >= 6;
             btnStartTaskScheduler.Visible = Environment.OSVersion.Version.Major >= 6;
 
-            foreach (string old in Enum.GetNames(typeof(Logging.LogLevel)))
+            foreach (string level in Enum.GetNames(typeof(Logging.LogLevel)))
             {
-                cboLogLevel.Items.Add(old);
+                cboLogLevel.Items.Add(level);
             }
 
             // Exactly two arguments, the executable and one path, is the form CreateTask
@@ -1232,9 +1232,9 @@ namespace ElvoRa
                 };
                 // The out flag set means the send went through only with SSL turned off. The
                 // message then tells the user to uncheck it.
-                if (settings.Send(null, log, true, out bool bEnagleSSL, Application.ProductName))
+                if (settings.Send(null, log, true, out bool bSucceededInsecure, Application.ProductName))
                 {
-                    string sMessage = !bEnagleSSL
+                    string sMessage = !bSucceededInsecure
                         ? string.Format(Properties.Resources.MSG_SUCCEEDED, btnMailTest.Text)
                         : string.Format("{0} failed with '{1}' checked. However, {0} succeeded with '{1}' unchecked. {2} {3} does not support '{1}' so it should be unchecked.", btnMailTest.Text, chkEnableSSL.Text, lblSmtpServer.Text, txtSmtpServer.Text);
 

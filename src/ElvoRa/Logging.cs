@@ -160,7 +160,7 @@ namespace ElvoRa
         {
             for (int i = 0; i < session.Errors.Count; i++)
             {
-                session.Errors.Get(i, out string text, out tagErrorPriority priority, out string field, out string table, out string keyValue1, out int index);
+                session.Errors.Get(i, out string text, out tagErrorPriority priority, out string objectName, out string modeName, out string errorCode, out int helpIndex);
 
                 switch (priority)
                 {
