@@ -1840,7 +1840,7 @@ namespace ElvoRa
         private static void RowCheckBoxClick(DataGridView dg, int columnIndex, int rowIndex, CheckBox chk, int enabledIndex)
         {
             if (columnIndex != enabledIndex) return;
-            if ((DataGridViewCheckBoxCell)dg[columnIndex, rowIndex] == null) return;
+            if (dg[columnIndex, rowIndex] == null) return;
 
             int boxesChecked = Convert.ToInt32(chk.Tag);
             int rowCount = dg.RowCount;
@@ -1849,7 +1849,7 @@ namespace ElvoRa
                 rowCount--;
             }
             // Each toggle moves the count by one, kept between 0 and the number of real rows.
-            if ((bool)((DataGridViewCheckBoxCell)dg[columnIndex, rowIndex]).Value && boxesChecked < rowCount)
+            if ((bool)dg[columnIndex, rowIndex].Value && boxesChecked < rowCount)
             {
                 boxesChecked++;
             }
@@ -1895,7 +1895,7 @@ namespace ElvoRa
             foreach (DataGridViewRow dgr in dg.Rows)
             {
                 if (dgr.IsNewRow) continue;
-                ((DataGridViewCheckBoxCell)dgr.Cells[columnIndex]).Value = bChecked;
+                dgr.Cells[columnIndex].Value = bChecked;
                 dg.EndEdit();
                 iBoxChecked++;
             }
@@ -2138,7 +2138,7 @@ namespace ElvoRa
         {
             // Any message containing "protected memory", in any case, is replaced with a resource
             // text. Every other message passes through unchanged.
-            if (!sMessage.ToLowerInvariant().Contains("protected memory".ToLowerInvariant()))
+            if (!sMessage.ToLowerInvariant().Contains("protected memory"))
             {
                 return sMessage;
             }

@@ -324,7 +324,7 @@ namespace ElvoRa
         {
             // The match ignores case and is made anywhere in the text. A match replaces the whole
             // message with the product-named resource text.
-            if (sMessage.ToLowerInvariant().Contains("protected memory".ToLowerInvariant()))
+            if (sMessage.ToLowerInvariant().Contains("protected memory"))
                 return string.Format(Resources.MSG_PROTECT_THE_INNOCENT, Application.ProductName);
 
             return sMessage;
